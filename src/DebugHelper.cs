@@ -81,6 +81,7 @@ namespace DllDebugHelper
             Bitmap originBmp = DllImageLoad.ImageUtil.FromFile(fileName1);
             if (rectList == null)
             {
+                originBmp.Dispose();
                 return;
             }
             Graphics g = Graphics.FromImage(originBmp);
@@ -95,6 +96,7 @@ namespace DllDebugHelper
                 newFileName = fileName1 + "_log.jpg";
             }
             originBmp.Save(newFileName);
+            originBmp.Dispose();
         }
 
         /// <summary>
@@ -218,6 +220,7 @@ namespace DllDebugHelper
             Bitmap originBmp = DllImageLoad.ImageUtil.FromFile(imgFileName);
             if (!showDebugGraph && !Para.showDebugGraph)
             {
+                originBmp.Dispose();
                 return;
             }
             Graphics g = Graphics.FromImage(originBmp);
@@ -243,6 +246,7 @@ namespace DllDebugHelper
             Bitmap originBmp = DllImageLoad.ImageUtil.FromFile(imgFileName);
             if (!showDebugGraph && !Para.showDebugGraph)
             {
+                originBmp.Dispose();
                 return;
             }
             Graphics g = Graphics.FromImage(originBmp);
@@ -1256,7 +1260,6 @@ namespace DllDebugHelper
 
             g.Dispose();
             img.Save(saveFileName, System.Drawing.Imaging.ImageFormat.Png);
-            img.Dispose();
             return img;
         }
 
@@ -1281,7 +1284,7 @@ namespace DllDebugHelper
 
             g.Dispose();
             img1.Save(saveFileName, System.Drawing.Imaging.ImageFormat.Png);
-            img.Dispose();
+            img1.Dispose();
             return img;
         }
         /// <summary>

@@ -114,8 +114,10 @@ namespace DllDebugHelper.Tests
             AssertAuthorFile("d:\\temp\\DebugHelperTests.png", Color.Red, A.Location);
             AssertColour(DebugHelper.drawRectangle(back, B), Color.Red, B.Location);
             AssertColour(Single(dir, "*.jpg"), Color.Red, B.Location);
-            DebugHelper.ShowRectInGraph(White(), A, 7, 2, other, B);
+            Bitmap bmp = White();
+            DebugHelper.ShowRectInGraph(bmp, A, 7, 2, other, B);
             AssertColour(other + "rect0007_2.png", Color.Green, A.Location, B.Location);
+            AssertColour(bmp, Color.White, A.Location);
         }
 
         [Fact]
@@ -216,7 +218,7 @@ namespace DllDebugHelper.Tests
             DebugHelper.fillRectInGraph(bmp, rects, "after", "fill", 7, 2, Color.Blue, other);
             AssertColour(bmp, Color.Blue, Centre(A), Centre(B));
             AssertColour(other + "after_fill_0007_2.png", Color.Blue, Centre(A), Centre(B));
-            DebugHelper.FillRectInGraph(White(), rects, "after", "grown", 7, 2, Color.Blue, other);
+            AssertColour(DebugHelper.FillRectInGraph(White(), rects, "after", "grown", 7, 2, Color.Blue, other), Color.Blue, Centre(A), Centre(B));
             AssertColour(other + "after_grown_0007_2.png", Color.Blue, Centre(A), Centre(B), new Point(A.X - 5, A.Y - 5), new Point(B.Right + 4, B.Bottom + 4));
 
             bmp = White();
