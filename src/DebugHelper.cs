@@ -11,11 +11,6 @@ namespace DllDebugHelper
 {
     public class DebugHelper
     {
-
-        public DebugHelper()
-        {
-        }
-
         /// <summary>
         /// Writes the bitmap as-is under a fresh GUID name in the debug folder, with no debug-flag
         /// check, and returns the full path.
@@ -561,16 +556,12 @@ namespace DllDebugHelper
                 // the bounding box (7,7,6,6).
                 int x = pos.X - 3;
                 int y = pos.Y - 3;
-                g.DrawArc(p, x, y
-                , 6
-                , 6, 0, 360);
+                g.DrawArc(p, x, y, 6, 6, 0, 360);
             }
             string saveFileName = debugDir + logType + "_" + logPhase + "_" + fileId + "_" + tryId + ".png";
             g.Dispose();
             img.Save(saveFileName, System.Drawing.Imaging.ImageFormat.Png);
             img.Dispose();
-
-            return;
         }
         /// <summary>
         /// 在图中显示一些点
