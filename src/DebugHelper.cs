@@ -184,8 +184,7 @@ namespace DllDebugHelper
         /// </summary>
         public static void drawRectList(Bitmap originBmp, List<System.Drawing.Rectangle> rectList, string fileName, bool anywayDrawing = false)
         {
-            bool showDebugGraph = DllGetPara.Para.showDebugGraph;
-            if (!showDebugGraph && anywayDrawing==false)
+            if (!DllGetPara.Para.showDebugGraph && anywayDrawing==false)
             {
                 return;
             }
@@ -395,8 +394,7 @@ namespace DllDebugHelper
             {
                 return null;
             }
-            bool showDebugGraph = DllGetPara.GetPara.getShowDebugGraph();
-            if (!showDebugGraph)
+            if (!DllGetPara.GetPara.getShowDebugGraph())
             {
                 return null;
             }
@@ -445,8 +443,7 @@ namespace DllDebugHelper
         public static string getDebugBackGroundFileName()
         {
             string debugFile = DllGetPara.GetPara.getDebugDir() + "backGroundFileName.txt";
-            string txt = DllFile.DllFile.loadText(debugFile);
-            return txt;
+            return DllFile.DllFile.loadText(debugFile);
         }
         /// <summary>
         /// Draws onto a fixed 64x64 canvas. Any part of the source image or of the line that falls
