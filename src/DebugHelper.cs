@@ -23,7 +23,7 @@ namespace DllDebugHelper
         }
 
         /// <param name="fileName">如果不是null,则需要保存，否则不保存</param>
-        public static Bitmap drawRectangle(Bitmap originBmp, Rectangle l, string fileName = null)
+        public static Bitmap drawRectangle(Bitmap originBmp, Rectangle rect, string fileName = null)
         {
             if (!Para.showDebugGraph)
             {
@@ -31,7 +31,7 @@ namespace DllDebugHelper
             }
             Graphics g = Graphics.FromImage(originBmp);
             Pen p = new Pen(new SolidBrush(Color.Red));
-            g.DrawRectangle(p, l);
+            g.DrawRectangle(p, rect);
             if (fileName != null)
             {
                 originBmp.Save("d:\\temp\\" + fileName);
@@ -43,7 +43,7 @@ namespace DllDebugHelper
         /// Setting debug to true forces drawing even when the global debug-graph flag is off. The
         /// image is reloaded from disk, so the file at fileName is not modified.
         /// </summary>
-        public static Bitmap drawRectangle(string fileName, Rectangle l, bool debug = false)
+        public static Bitmap drawRectangle(string fileName, Rectangle rect, bool debug = false)
         {
             if (!debug && !Para.showDebugGraph)
             {
@@ -52,7 +52,7 @@ namespace DllDebugHelper
             Bitmap originBmp = DllImageLoad.ImageUtil.FromFile(fileName);
             Graphics g = Graphics.FromImage(originBmp);
             Pen p = new Pen(new SolidBrush(Color.Red));
-            g.DrawRectangle(p, l);
+            g.DrawRectangle(p, rect);
             string newFileName = DllGetPara.Para.debugDir + Guid.NewGuid() + ".jpg";
             originBmp.Save(newFileName);
 
@@ -83,8 +83,8 @@ namespace DllDebugHelper
             Pen p = new Pen(new SolidBrush(Color.SkyBlue), 3);
             for (int i = 0; i < rectList.Count; i++)
             {
-                Rectangle l = rectList[i];
-                g.DrawRectangle(p, l);
+                Rectangle r = rectList[i];
+                g.DrawRectangle(p, r);
             }
             if (newFileName == null)
             {
@@ -113,8 +113,8 @@ namespace DllDebugHelper
             Pen p1 = new Pen(new SolidBrush(Color.Green), 3);
             for (int i = 0; i < rectList.Count; i++)
             {
-                Rectangle l = rectList[i];
-                g.DrawRectangle(p, l);
+                Rectangle r = rectList[i];
+                g.DrawRectangle(p, r);
             }
             g.DrawRectangle(p1, rect1);
 
@@ -141,8 +141,8 @@ namespace DllDebugHelper
             Pen p1 = new Pen(new SolidBrush(Color.Green), 3);
             for (int i = 0; i < rectList.Count; i++)
             {
-                Rectangle l = rectList[i];
-                g.DrawRectangle(p, l);
+                Rectangle r = rectList[i];
+                g.DrawRectangle(p, r);
             }
             g.DrawRectangle(p1, rect1);
 
@@ -162,8 +162,8 @@ namespace DllDebugHelper
             Pen p = new Pen(new SolidBrush(Color.Red));
             for (int i = 0; i < rectList.Count; i++)
             {
-                Rectangle l = rectList[i];
-                g.DrawRectangle(p, l);
+                Rectangle r = rectList[i];
+                g.DrawRectangle(p, r);
             }
 
             // A plain name is put under the debug folder with ".jpg" added. A name containing ':'
@@ -196,8 +196,8 @@ namespace DllDebugHelper
             Pen p = new Pen(new SolidBrush(Color.Red));
             for (int i = 0; i < rectList.Count; i++)
             {
-                Rectangle l = rectList[i];
-                g.DrawRectangle(p, l);
+                Rectangle r = rectList[i];
+                g.DrawRectangle(p, r);
             }
             originBmp.Save(DllGetPara.Para.debugDir + fileName + Guid.NewGuid() + ".jpg");
         }
@@ -223,10 +223,10 @@ namespace DllDebugHelper
             Pen p = new Pen(new SolidBrush(Color.Red));
             for (int i = 0; i < rectList.Count; i++)
             {
-                Rectangle l = rectList[i];
+                Rectangle r = rectList[i];
                 string s1 = labelList[i] + "," + truthRateList[i];
-                g.DrawRectangle(p, l);
-                g.DrawString(s1, drawFont, drawBrush, l);
+                g.DrawRectangle(p, r);
+                g.DrawString(s1, drawFont, drawBrush, r);
             }
             originBmp.Save(Para.debugDir + fileName);
         }
@@ -249,8 +249,8 @@ namespace DllDebugHelper
             {
                 for (int i = 0; i < rectList.Count; i++)
                 {
-                    Rectangle l = rectList[i];
-                    g.DrawRectangle(p, l);
+                    Rectangle r = rectList[i];
+                    g.DrawRectangle(p, r);
                 }
             }
             originBmp.Save(Para.getTempDir() + fileName);
@@ -270,8 +270,8 @@ namespace DllDebugHelper
             Pen p = new Pen(new SolidBrush(Color.Red));
             for (int i = 0; i < posList.Count; i++)
             {
-                POS l = posList[i];
-                Rectangle r = new Rectangle((int)l.X - 2, (int)l.Y - 2, 4, 4);
+                POS pos = posList[i];
+                Rectangle r = new Rectangle((int)pos.X - 2, (int)pos.Y - 2, 4, 4);
                 g.DrawRectangle(p, r);
             }
             originBmp.Save(Para.debugDir + fileName);
@@ -359,7 +359,7 @@ namespace DllDebugHelper
         /// colour. A single colour is chosen once and used to fill every rectangle. Nothing is
         /// saved here.
         /// </summary>
-        public static void drawRectStringList(int seed, List<RectString> lineList, ref Bitmap originBmp, string fileName)
+        public static void drawRectStringList(int seed, List<RectString> rectStringList, ref Bitmap originBmp, string fileName)
         {
             Random r = new Random(seed);
             int a = 255;
@@ -376,12 +376,12 @@ namespace DllDebugHelper
             }
             while ((R + G + B) < 500);
             Graphics g = Graphics.FromImage(originBmp);
-            for (int i = 0; i < lineList.Count; i++)
+            for (int i = 0; i < rectStringList.Count; i++)
             {
                 Color c = Color.FromArgb(a, R, G, B);
                 Brush b = new SolidBrush(c);
-                Rectangle l = lineList[i].rect;
-                g.FillRectangle(b, l);
+                Rectangle rect = rectStringList[i].rect;
+                g.FillRectangle(b, rect);
             }
         }
         /// <summary>
@@ -427,14 +427,14 @@ namespace DllDebugHelper
             return originBmp;
         }
 
-        static string debugFileName = "";
+        static string backGroundFileNameLock = "";
         /// <summary>
         /// Stores the background image path in a text file in the debug folder, so another step can
         /// read it back with getDebugBackGroundFileName.
         /// </summary>
         public static void setDebugBackGroundFileName(string backGroundFileName)
         {
-            lock (debugFileName)
+            lock (backGroundFileNameLock)
             {
                 string debugFile = DllGetPara.GetPara.getDebugDir() + "backGroundFileName.txt";
                 DllFile.DllFile.writeNew(backGroundFileName, debugFile);
