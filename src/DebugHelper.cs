@@ -837,7 +837,7 @@ namespace DllDebugHelper
         /// Returns the saved path, or null when filtered out.
         /// </summary>
         public static  string genRectInGraph(string backGroundFileName, List<Rectangle> rectlist, string logType, string logPhase, int fileid, int tryId,
-      bool writePhaseLog, bool writeDetailLog, string debugDir, Rectangle specilaRect)
+      bool writePhaseLog, bool writeDetailLog, string debugDir, Rectangle specialRect)
         {
             Console.WriteLine(logPhase + " " + logType + " rectlist count:" + rectlist.Count);
             if (writePhaseLog && logType == "during ")
@@ -858,7 +858,7 @@ namespace DllDebugHelper
                 g.DrawRectangle(p, rr);
             }
             Pen p1 = new Pen(System.Drawing.Color.Green, 3);
-            g.DrawRectangle(p1, specilaRect);
+            g.DrawRectangle(p1, specialRect);
 
             string saveFileName = debugDir + logType + "_" + logPhase + "_" + fileId + "_" + tryId + ".png";
             g.Dispose();
@@ -951,9 +951,9 @@ namespace DllDebugHelper
         /// <param name="writePhaseLog"></param>
         /// <param name="writeDetailLog"></param>
         /// <param name="debugDir"></param>
-        /// <param name="specilaRect"></param>
+        /// <param name="specialRect"></param>
         public static string ShowRectInGraph(string backGroundFileName, List<Rectangle> rectlist, string logType, string logPhase, int fileid, int tryId,
-            bool writePhaseLog, bool writeDetailLog, string debugDir, Rectangle specilaRect)
+            bool writePhaseLog, bool writeDetailLog, string debugDir, Rectangle specialRect)
         {
             if (!DllGetPara.GetPara.getShowDebugGraph())
             {
@@ -978,7 +978,7 @@ namespace DllDebugHelper
                 g.DrawRectangle(p, rr);
             }
             Pen p1 = new Pen(System.Drawing.Color.Green, 3);
-            g.DrawRectangle(p1, specilaRect);
+            g.DrawRectangle(p1, specialRect);
 
             string saveFileName = debugDir + logType + "_" + logPhase + "_" + fileId + "_" + tryId + ".png";
             g.Dispose();
